@@ -1,0 +1,11 @@
+namespace BotCore
+{
+    /// <summary>
+    /// Tells a loop whether its condition is evaluated before or after running its actions.
+    /// </summary>
+    public enum ConditionCheckOn
+    {
+        Start = 0,
+        End = 1,
+    }
+}
