@@ -65,13 +65,13 @@ namespace BotCore
 
         public void AddData(string Name, string simpleXpath, bool Load_dom = false)
         {
-            // Value stays null; the locator uses every Xpath default, so a Single type with no
+            // Value stays null; the locator uses every Xpath default, so an XPath type with no
             // wait.
-            AddSubAction(ActionType.Data, Name, null, Load_dom, new Xpath(simpleXpath));
+            AddSubAction(ActionType.Scrape, Name, null, Load_dom, new Xpath(simpleXpath));
         }
         public void WaitForUrl(string xpath)
         {
-            AddSubAction(ActionType.WaitURL, "Wait", null, false, new Xpath(xpath));
+            AddSubAction(ActionType.WaitForURL, "Wait", null, false, new Xpath(xpath));
         }
         public void Wait(string wait)
         {
@@ -83,11 +83,11 @@ namespace BotCore
         /// </summary>
         public void StartRow()
         {
-            AddSubAction(ActionType.DataRowStart);
+            AddSubAction(ActionType.NewRecord);
         }
         public void EndRow()
         {
-            AddSubAction(ActionType.DataRowEnd);
+            AddSubAction(ActionType.ExportRecord);
         }
     }
 }

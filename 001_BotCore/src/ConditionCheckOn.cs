@@ -5,7 +5,7 @@ namespace BotCore
     /// </summary>
     public enum ConditionCheckOn
     {
-        Start = 0,
-        End = 1,
+        BeforeAction = 0,
+        AfterAction = 1,
     }
 }

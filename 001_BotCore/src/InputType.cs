@@ -8,9 +8,9 @@ namespace BotCore
     public enum InputType
     {
         None = 0,
-        Bool = 1,
-        Int = 2,
-        String = 3,
+        CheckBox = 1,
+        Number = 2,
+        Text = 3,
         TextArea = 4
     }
 }

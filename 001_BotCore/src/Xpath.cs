@@ -16,7 +16,7 @@ namespace BotCore
         /// Only value is required; the rest default to a single-element locator with no fallback
         /// text, zero not-found wait, and no regex or script.
         /// </summary>
-        public Xpath(string value, XpathType type = XpathType.Single, string onnull = null, int wait = 0, string regexReplace = null,string js=null)
+        public Xpath(string value, XpathType type = XpathType.XPath, string onnull = null, int wait = 0, string regexReplace = null,string js=null)
         {
             this.Value = value;
             this.Type = type;

@@ -8,14 +8,14 @@ namespace BotCore
     /// </summary>
     public enum XpathType
     {
-        Single = 0,
+        XPath = 0,
         Group = 1,
-        List = 2,
+        XPathList = 2,
         Special = 3,
-        SingleBool = 4,
-        SingleBoolNot = 5,
+        XpathExists = 4,
+        XpathNotExists = 5,
         JS = 6,
-        HtmlSingle = 7,
+        XPathHtml = 7,
         Store=8,
     }
 }

@@ -572,7 +572,7 @@ namespace IxvoTo
                 result = baseUrl.Substring(0, baseUrl.LastIndexOf("/") + 1);
 
             if (relativeUrl.StartsWith("/"))
-                result = uri.Scheme + "://" + uri.Host;
+                result = uri.Scheme + "://" + uri.Authority;
 
             result += relativeUrl;
             return result;
@@ -990,7 +990,7 @@ namespace IxvoTo
             {
                 return ProcessJsOnElement(action);
             }
-            else if (action.type == ActionType.LoopStart)
+            else if (action.type == ActionType.LoopStart || action.type == ActionType.Loop)
             {
                 return ProcessLoop(action);
             }

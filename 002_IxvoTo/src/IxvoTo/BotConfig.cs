@@ -1,6 +1,3 @@
-using BotCore.Crawlers;
-using BotCore.DB;
-using BotCore.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

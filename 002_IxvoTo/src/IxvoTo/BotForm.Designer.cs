@@ -217,6 +217,7 @@ namespace IxvoTo
             this.contactEvretiaToolStripMenuItem.Name = "contactEvretiaToolStripMenuItem";
             this.contactEvretiaToolStripMenuItem.Size = new System.Drawing.Size(181, 26);
             this.contactEvretiaToolStripMenuItem.Text = "Contact Evretia";
+            this.contactEvretiaToolStripMenuItem.Click += new System.EventHandler(this.lnkGetinTouch_LinkClicked);
             // 
             // aboutToolStripMenuItem
             // 

@@ -466,9 +466,9 @@ namespace IxvoTo
         {
             string exedir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             string usrDataPath = "";
-            // This replaces PATH with the program folder so the driver service finds the
-            // chromedriver shipped beside the executable.
-            Environment.SetEnvironmentVariable("PATH", exedir);
+            // This puts the program folder in front of PATH so the driver service finds a
+            // chromedriver shipped beside the executable first, and else the one on PATH.
+            Environment.SetEnvironmentVariable("PATH", exedir + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
             if (!string.IsNullOrEmpty(BotConfig.DataPath))
             {
                 usrDataPath = BotConfig.DataPath;
@@ -648,7 +648,7 @@ namespace IxvoTo
             Process.Start("http://www.evretia.example");
         }
 
-        private void lnkGetinTouch_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void lnkGetinTouch_LinkClicked(object sender, EventArgs e)
         {
             Process.Start("http://www.evretia.example/contact");
         }
