@@ -13,10 +13,7 @@ namespace IxvoTo
     /// </summary>
     public static class Evretia
     {
-        static string ServiceUrl
-        {
-            get { return ConfigurationManager.AppSettings["EvretiaService"]; }
-        }
+        static readonly string ServiceUrl = ConfigurationManager.AppSettings["EvretiaService"];
 
         /// <summary>
         /// Asks for the bot definition of the agent whose id is the key's part before '|'. On
