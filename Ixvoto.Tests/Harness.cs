@@ -196,12 +196,16 @@ namespace Ixvoto.Tests
             if (show)
                 Service.Start();
             current = this;
-            host.Invoke(new MethodInvoker(() =>
+            var created = new ManualResetEvent(false);
+            host.BeginInvoke(new MethodInvoker(() =>
             {
                 Form = new BotForm();
                 if (show)
                     Form.Show();
+                created.Set();
             }));
+            if (!created.WaitOne(TimeSpan.FromSeconds(60)))
+                throw new TimeoutException("A start-up dialog was left open");
         }
 
         void Tick()

@@ -1,0 +1,230 @@
+using BotCore;
+using IxvoTo;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using Action = BotCore.Action;
+
+namespace Ixvoto.Tests
+{
+    /// <summary>
+    /// Bots run through BotForm and AutoRun in Chromium, on pages served on loopback.
+    /// </summary>
+    public class RunTests : IDisposable
+    {
+        readonly Pages pages = new Pages();
+
+        public void Dispose()
+        {
+            pages.Dispose();
+        }
+
+        [Fact]
+        public void ListingIsScrapedIntoTheGrid()
+        {
+            pages["/start.html"] = Page("<h1>Start</h1>");
+            pages["/list.html"] = Page(
+                "<div class='item'><h2>Widget</h2><a href='/detail/1'>more</a><ul><li>red</li><li>blue</li></ul><p><b>Bold</b> text</p>"
+                + "<span class='sale'>sale</span><span class='price'>$12.50</span><i>wdg</i></div>"
+                + "<div class='item'><h2>Gadget</h2><a href='/detail/2'>more</a><ul><li>green</li></ul><p>Plain</p>"
+                + "<span class='stock'>in stock</span><span class='price'>$3</span><i>gdt</i></div>");
+            var link = Scrape("item.link", "//a/@href@");
+            link.special = "full-url";
+            var price = Scrape("item.price", "//span[@class='price']");
+            price.xpath.RegexReplace = "[^0-9.]";
+            var code = Scrape("item.code", "//i");
+            code.xpath.Js = "return '[data]'.toUpperCase();";
+            var bot = NewBot("/start.html",
+                Act(ActionType.Navigate, null, "/list.html"),
+                new Action(ActionType.WaitForURL, null, null, false, new Xpath("list\\.html", XpathType.XPath, null, 100)),
+                new Action(ActionType.WaitForElement, null, null, false, new Xpath("//div[@class='item']", XpathType.XPath, null, 5)),
+                Records(ActionType.ScrapeList, "//div[@class='item']", Scrape("item.name", "//h2"), link, Scrape("item.tags", "//li", XpathType.XPathList),
+                    Scrape("item.body", "//p", XpathType.XPathHtml), Scrape("item.sale", "//span[@class='sale']", XpathType.XpathExists),
+                    Scrape("item.soldout", "//span[@class='stock']", XpathType.XpathNotExists), price, code));
+
+            using (var ui = Ui.RunBot(bot))
+            {
+                Assert.Equal(new[] { "name|link|tags|body|sale|soldout|price|code",
+                    "Widget|" + pages.Root + "/detail/1|red, blue|<b>Bold</b> text|Yes|Yes|12.50|WDG",
+                    "Gadget|" + pages.Root + "/detail/2|green|Plain|No|No|3|GDT" }, ui.Grid());
+                var progress = ui.On(() => ui.Progress);
+                Assert.Contains("Record # 2 --------------" + Environment.NewLine + "name:Gadget" + Environment.NewLine, progress);
+                Assert.Contains("Crawler complete...", progress);
+            }
+        }
+
+        [Fact]
+        public void LoopsAndClickListsGoThroughPages()
+        {
+            Numbered(3);
+            pages["/items.html"] = Page("<div id='list'><button onclick='show(this, event)'>Alpha</button><button onclick='show(this, event)'>Beta</button></div><p id='out'></p>"
+                + "<script>function show(b, e) { document.getElementById('out').textContent = b.textContent + (e.detail ? ' mouse' : ' key'); }</script>");
+            var value = Scrape("row.value", "//h1", XpathType.XPath, true);
+            var before = Act(ActionType.LoopStart);
+            before.loop = new Loop("before", Act(ActionType.WaitForElement, null, null, "//a[@id='next']"));
+            before.loop.actions = new List<Action> { Act(ActionType.NewRecord), value, Act(ActionType.ExportRecord), Act(ActionType.Click, null, null, "//a[@id='next']") };
+            var after = new Loop("after", Act(ActionType.MouseClick, null, null, "//a[@id='next']"));
+            after.conditionCheck = ConditionCheckOn.AfterAction;
+            after.Limit = 2;
+            after.actions = new List<Action> { Act(ActionType.NewRecord), value, Act(ActionType.ExportRecord) };
+            var shown = Scrape("row.value", "//p[@id='out']", XpathType.XPath, true);
+            var bot = NewBot("/p1.html", before, Act(ActionType.Navigate, null, "/p1.html"), after.ToAction(), Act(ActionType.Navigate, null, "/items.html"),
+                Records(ActionType.ClickList, "//div[@id='list']/button", shown), Records(ActionType.MouseClickList, "//div[@id='list']/button", shown));
+
+            using (var ui = Ui.RunBot(bot))
+            {
+                Assert.Equal(new[] { "value", "Page 1", "Page 2", "Page 1", "Page 2", "Alpha key", "Beta key", "Alpha mouse", "Beta mouse" }, ui.Grid());
+            }
+        }
+
+        [Fact]
+        public void FormsTabsAndScriptsWork()
+        {
+            Numbered(3);
+            pages["/form.html"] = Page("<input id='q' value='old'><button id='b' onclick=\"document.getElementById('echo').textContent = document.getElementById('q').value\">echo</button>"
+                + "<p id='echo'></p><span id='city'>Paris</span>");
+            var store = Act(ActionType.Store, null, "city", "//span[@id='city']", true);
+            var type = new Action(ActionType.TypeText, "q", "store|city|store", false, new Xpath("//input[@id='q']"), null, true);
+            var bot = NewBot("/form.html", Act(ActionType.ClearTextBox, null, null, "//input[@id='q']"), store, type,
+                Act(ActionType.ExecuteJs, null, "document.getElementById('b').click();"),
+                Act(ActionType.ProcessJsOnElement, null, "arguments[0].textContent += '!';", "//p[@id='echo']"),
+                Act(ActionType.NewRecord), Scrape("form.echo", "//p[@id='echo']", XpathType.XPath, true),
+                Act(ActionType.SwitchTab, null, "second"), Act(ActionType.Navigate, null, "/p2.html"), Scrape("form.tab", "//h1", XpathType.XPath, true),
+                Act(ActionType.SwitchTab), Scrape("form.main", "//span[@id='city']", XpathType.XPath, true),
+                Act(ActionType.Progress, null, "Halfway there"), Act(ActionType.ExportRecord),
+                Act(ActionType.CloseChrome), Act(ActionType.OpenChrome), Act(ActionType.Navigate, null, pages.Root + "/p3.html"),
+                Act(ActionType.NewRecord), Scrape("form.echo", "//h1", XpathType.XPath, true), Act(ActionType.ExportRecord));
+
+            using (var ui = Ui.RunBot(bot))
+            {
+                Assert.Equal(new[] { "echo|tab|main", "Paris!|Page 2|Paris", "Page 3||" }, ui.Grid());
+                Assert.Contains("Halfway there", ui.On(() => ui.Progress));
+            }
+        }
+
+        [Fact]
+        public void InputsAreAskedAndApplied()
+        {
+            Numbered(3);
+            var bot = NewBot("/p1.html", Act(ActionType.Progress, "count", "no count"), Act(ActionType.Progress, "greeting", "no greeting"),
+                Records(ActionType.FixedUrlList, null, Scrape("keepme", "//h1", XpathType.XPath, true), Scrape("skipme", "//a", XpathType.XPath, true)));
+            bot.AddInput("keepme", InputType.CheckBox, "Scrape the title?");
+            bot.AddInput("skipme", InputType.CheckBox, "Scrape the link?");
+            bot.AddInput("count", InputType.Number, "How many?");
+            bot.AddInput("greeting", InputType.Text, "Your greeting:");
+            bot.inputs.Last().Value = "Hi";
+            bot.AddInput("main", InputType.TextArea, "The pages, one a line:");
+            var asked = "";
+            Func<Form, bool> answer = f =>
+            {
+                if (f is frmAgentSelector)
+                    return false;
+                asked += f.Name + ":" + Ui.Find<Label>(f, "lblLabel").Text + ";";
+                if (f is frmBoolInput)
+                    Ui.Press(f, f.Controls.Find("lblLabel", true)[0].Text.Contains("title") ? "btnYes" : "btnNo");
+                if (f is InputInteger)
+                {
+                    Ui.Find<NumericUpDown>(f, "numValue").Value = 42;
+                    Ui.Press(f, "btnOK");
+                }
+                if (f is stringInputFrm)
+                {
+                    asked += Ui.Find<TextBox>(f, "txtValue").Text + ";";
+                    Ui.Type(f, "txtValue", "Hello");
+                    Ui.Press(f, "btnOK");
+                }
+                if (f is InputTextArea)
+                {
+                    Ui.Type(f, "txtValue", pages.Root + "/p1.html\r\n\r\n" + pages.Root + "/p3.html\r\n");
+                    Ui.Press(f, "btnOK");
+                }
+                return true;
+            };
+
+            using (var ui = Ui.RunBot(bot, answer))
+            {
+                Assert.Equal("frmBoolInput:Scrape the title?;frmBoolInput:Scrape the link?;InputInteger:How many?;stringInputFrm:Your greeting:;Hi;InputTextArea:The pages, one a line:;", asked);
+                Assert.Equal(new[] { "keepme", "Page 1", "Page 3" }, ui.Grid());
+                var progress = ui.On(() => ui.Progress);
+                Assert.Contains("42", progress);
+                Assert.Contains("Hello", progress);
+                Assert.Contains("2 pages found on this list", progress);
+            }
+        }
+
+        [Fact]
+        public void FileListRunsEachRowAndExportsTheGrid()
+        {
+            Numbered(3);
+            var home = Path.Combine(Path.GetTempPath(), "ixvoto-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(home);
+            var csv = Path.Combine(home, "list.csv");
+            var txt = Path.Combine(home, "list.txt");
+            File.WriteAllText(csv, "url,note\n" + pages.Root + "/p1.html,\"first, with a comma\"\n#" + pages.Root + "/p2.html,comment\n" + pages.Root + "/p3.html,third\n");
+            File.WriteAllText(txt, pages.Root + "/p2.html\n");
+            Func<Action> records = () => Act(ActionType.FileList, null, "Choose the list", null, false,
+                new Action(ActionType.Navigate, null, null, false, new Xpath("file[0]", XpathType.Store)), Act(ActionType.NewRecord),
+                Scrape("row.title", "//h1", XpathType.XPath, true), Scrape("row.note", "file[1]", XpathType.Store), Act(ActionType.ExportRecord));
+            var files = new Queue<string>(new[] { csv, txt });
+            var bot = NewBot("/p1.html", records(), records());
+
+            using (var ui = Ui.RunBot(bot, f =>
+            {
+                if (!(f is InputFile))
+                    return false;
+                Ui.Type(f, "txtPath", files.Dequeue());
+                Ui.Press(f, "btnOK");
+                return true;
+            }))
+            {
+                Assert.Equal(new[] { "title|note", "Page 1|first, with a comma", "Page 3|third", "Page 2|third" }, ui.Grid());
+                var export = Directory.GetFiles(Path.GetDirectoryName(BotConfig.filePath), "evretia_data_*.csv").Single();
+                Assert.Equal(new[] { "\"title\",\"note\",", "\"Page 1\",\"first, with a comma\",", "\"Page 3\",\"third\",", "\"Page 2\",\"third\"," },
+                    File.ReadAllLines(export).Where(l => l != ""));
+                Assert.True(ui.HasMessage("Crawler complete, Scraped data saved to file " + export));
+            }
+        }
+
+        static Action Act(ActionType type, string name = null, string value = null, string xpath = null, bool load = false, params Action[] subactions)
+        {
+            var action = new Action(type, name, value, load, xpath == null ? null : new Xpath(xpath));
+            foreach (var sub in subactions)
+                action.AddSubAction(sub);
+            return action;
+        }
+
+        static Action Scrape(string name, string xpath, XpathType type = XpathType.XPath, bool load = false)
+        {
+            return new Action(ActionType.Scrape, name, null, load, new Xpath(xpath, type));
+        }
+
+        /// <summary>
+        /// A list action whose subactions make one record of the scrapes for each item.
+        /// </summary>
+        static Action Records(ActionType type, string xpath, params Action[] scrapes)
+        {
+            return Act(type, null, null, xpath, false, new[] { Act(ActionType.NewRecord) }.Concat(scrapes).Concat(new[] { Act(ActionType.ExportRecord) }).ToArray());
+        }
+
+        Bot NewBot(string open, params Action[] actions)
+        {
+            return new Bot { id = "T" + Guid.NewGuid().ToString("N").Substring(0, 10), title = "Test bot", open_url = pages.Root + open, url_regex = ".*", actions = actions.ToList() };
+        }
+
+        static string Page(string body)
+        {
+            return "<html><head><title>Test page</title></head><body>" + body + "</body></html>";
+        }
+
+        void Numbered(int count)
+        {
+            for (int i = 1; i <= count; i++)
+                pages["/p" + i + ".html"] = Page("<h1>Page " + i + "</h1>" + (i < count ? "<a id='next' href='/p" + (i + 1) + ".html'>next</a>" : ""));
+        }
+    }
+}
