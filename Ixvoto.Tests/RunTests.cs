@@ -190,6 +190,111 @@ namespace Ixvoto.Tests
             }
         }
 
+        [Fact]
+        public void EmailsAreFoundOnTheListingsWebsites()
+        {
+            pages["/shops.html"] = Page("<div class='shop'><h3>Acme</h3><a href='http://acme-plumbing.test'>site</a></div>"
+                + "<div class='shop'><h3>Drain</h3><a href='http://drain-masters.test'>site</a></div><div class='shop'><h3>Nosite</h3></div>");
+            pages["acme-plumbing.test/"] = Page("<a href='mailto:info@acme-plumbing.test'>Write to us</a>");
+            pages["drain-masters.test/"] = Page("<a href='/about'>About us</a> <a href='/contact'>Contact us</a>");
+            pages["drain-masters.test/contact"] = Page("<p>Mail sales@drain-masters.test for a quote.</p>");
+            var email = Act(ActionType.Scrape, "shop.email", null, null);
+            email.xpath = new Xpath("findemail[shop.website]", XpathType.Special);
+            var bot = NewBot("/shops.html", Records(ActionType.ScrapeList, "//div[@class='shop']", Scrape("shop.name", "//h3"), Scrape("shop.website", "//a/@href@"), email));
+            var proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy(pages.Root, true);
+            try
+            {
+                using (var ui = Ui.RunBot(bot))
+                {
+                    Assert.Equal(new[] { "name|website|email", "Acme|http://acme-plumbing.test|info@acme-plumbing.test",
+                        "Drain|http://drain-masters.test|sales@drain-masters.test", "Nosite||" }, ui.Grid());
+                }
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+            }
+        }
+
+        [Fact]
+        public void StopBotEndsALongRunWithTheRowsSoFar()
+        {
+            Numbered(1);
+            var endless = Act(ActionType.LoopStart);
+            endless.loop = new Loop("endless", Act(ActionType.WaitForElement, null, null, "//h1"));
+            endless.loop.actions = new List<Action> { Act(ActionType.NewRecord), Scrape("row.value", "//h1", XpathType.XPath, true), Act(ActionType.ExportRecord), Act(ActionType.Wait, null, "1") };
+            Sandbox.Make(Service.Publish(NewBot("/p1.html", endless)) + "User:tester" + Environment.NewLine);
+            using (var ui = new Ui())
+            {
+                ui.WaitFor(() => ui.StartEnabled);
+                ui.On(() => Ui.Press(ui.Form, "btnStart"));
+                ui.WaitFor(() => ui.Grid().Count > 2);
+                ui.On(() => Ui.Press(ui.Form, "btnStop"));
+                ui.WaitFor(() => ui.HasMessage("Crawler stopped"), 10);
+                var rows = ui.Grid().Count;
+                Thread.Sleep(2000);
+                Assert.Equal(rows, ui.Grid().Count);
+                Assert.Contains("Stopping the bot, please wait..", ui.On(() => ui.Progress));
+                Assert.True(ui.On(() => ui.StartEnabled));
+            }
+        }
+
+        [Fact]
+        public void ExportToExcelWritesTheGridAsCsv()
+        {
+            Numbered(1);
+            var csv = Path.Combine(Path.GetTempPath(), "ixvoto-tests", Guid.NewGuid().ToString("N") + ".csv");
+            var bot = NewBot("/p1.html", Act(ActionType.NewRecord), Scrape("row.title", "//h1", XpathType.XPath, true), Scrape("row.page", "//title", XpathType.XPath, true), Act(ActionType.ExportRecord));
+            // Mono's own save dialog, answered through its file name box and Save button.
+            using (var ui = Ui.RunBot(bot, f =>
+            {
+                if (f.Text != "Save As")
+                    return false;
+                f.Controls.OfType<ComboBox>().Single(c => c.Text.StartsWith("evretia_data_")).Text = csv;
+                f.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                return true;
+            }))
+            {
+                ui.On(() => Ui.Press(ui.Form, "btnExport"));
+                ui.WaitFor(() => ui.HasMessage("Data saved to " + csv), 20);
+                Assert.Equal(new[] { "\"title\",\"page\",", "\"Page 1\",\"Test page\"," }, File.ReadAllLines(csv).Where(l => l != ""));
+            }
+        }
+
+        [Fact]
+        public void BotMadeWithBotCoreBuildersRuns()
+        {
+            pages["/b1.html"] = Page("<div class='item'><h2>One</h2><span>1.00</span></div><div class='item'><h2>Two</h2><span>2.00</span></div><a id='next' href='/b2.html'>next</a>");
+            pages["/b2.html"] = Page("<div class='item'><h2>Three</h2><span>3.00</span></div>");
+            var open = new Action(ActionType.Navigate, null, "/b1.html");
+            open.WaitForUrl("b1\\.html");
+            open.Wait("1");
+            var items = new Action(ActionType.ScrapeList, null, null, true, new Xpath("//div[@class='item']"));
+            items.StartRow();
+            items.AddData("item.name", "//h2");
+            items.AddData("item.price", "//span");
+            items.EndRow();
+            var pagesLoop = new Loop("pages", new Action(ActionType.MouseClick, null, null, false, new Xpath("//a[@id='next']")));
+            pagesLoop.conditionCheck = ConditionCheckOn.AfterAction;
+            pagesLoop.actions = new List<Action> { items };
+            var bot = NewBot("/b2.html", open, pagesLoop.ToAction(), new Action(ActionType.Progress, "note", "no note"));
+            bot.AddInput("note", InputType.Text, "A note:");
+
+            using (var ui = Ui.RunBot(bot, f =>
+            {
+                if (!(f is stringInputFrm))
+                    return false;
+                Ui.Type(f, "txtValue", "Built with BotCore");
+                Ui.Press(f, "btnOK");
+                return true;
+            }))
+            {
+                Assert.Equal(new[] { "name|price", "One|1.00", "Two|2.00", "Three|3.00" }, ui.Grid());
+                Assert.Contains("Built with BotCore", ui.On(() => ui.Progress));
+            }
+        }
+
         static Action Act(ActionType type, string name = null, string value = null, string xpath = null, bool load = false, params Action[] subactions)
         {
             var action = new Action(type, name, value, load, xpath == null ? null : new Xpath(xpath));
