@@ -46,6 +46,7 @@ namespace Ixvoto.Tests
                 Records(ActionType.ScrapeList, "//div[@class='item']", Scrape("item.name", "//h2"), link, Scrape("item.tags", "//li", XpathType.XPathList),
                     Scrape("item.body", "//p", XpathType.XPathHtml), Scrape("item.sale", "//span[@class='sale']", XpathType.XpathExists),
                     Scrape("item.soldout", "//span[@class='stock']", XpathType.XpathNotExists), price, code));
+            bot.messages = new List<BotCore.Message> { new BotCore.Message { title = "Before you start", description = "Keep Chrome open while the bot runs." } };
 
             using (var ui = Ui.RunBot(bot))
             {
@@ -55,6 +56,7 @@ namespace Ixvoto.Tests
                 var progress = ui.On(() => ui.Progress);
                 Assert.Contains("Record # 2 --------------" + Environment.NewLine + "name:Gadget" + Environment.NewLine, progress);
                 Assert.Contains("Crawler complete...", progress);
+                Assert.True(ui.HasMessage("Keep Chrome open while the bot runs."));
             }
         }
 
@@ -292,6 +294,27 @@ namespace Ixvoto.Tests
             {
                 Assert.Equal(new[] { "name|price", "One|1.00", "Two|2.00", "Three|3.00" }, ui.Grid());
                 Assert.Contains("Built with BotCore", ui.On(() => ui.Progress));
+            }
+        }
+
+        [Fact]
+        public void FailedAndBrokenActionsDoNotEndTheRun()
+        {
+            Numbered(1);
+            var bot = NewBot("/p1.html",
+                Scrape("row.early", "//h1", XpathType.XPath, true),
+                Act(ActionType.WaitForElement, null, null, "//table", false, Act(ActionType.Progress, null, "after the missing element")),
+                new Action(ActionType.WaitForURL, null, null, false, new Xpath("elsewhere", XpathType.XPath, null, 2)),
+                Records(ActionType.ScrapeList, "//table", Scrape("row.cell", "//td")),
+                Act(ActionType.NewRecord), Scrape("row.value", "//h1", XpathType.XPath, true), Act(ActionType.ExportRecord));
+            bot.actions[2].AddSubAction(ActionType.Progress, null, "after the other address");
+
+            using (var ui = Ui.RunBot(bot))
+            {
+                Assert.Equal(new[] { "value", "Page 1" }, ui.Grid());
+                var progress = ui.On(() => ui.Progress);
+                Assert.DoesNotContain("after the", progress);
+                Assert.Contains("Crawler complete...", progress);
             }
         }
 
