@@ -24,7 +24,7 @@ namespace Ixvoto.Tests
     /// </summary>
     public static class Sandbox
     {
-        public static string Make(string config = null)
+        public static void Make(string config = null)
         {
             var home = Path.Combine(Path.GetTempPath(), "ixvoto-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(home);
@@ -40,7 +40,6 @@ namespace Ixvoto.Tests
                 Directory.CreateDirectory(BotConfig.folderPath);
                 File.WriteAllText(BotConfig.filePath, config);
             }
-            return BotConfig.folderPath;
         }
     }
 
@@ -78,6 +77,9 @@ namespace Ixvoto.Tests
             AppDomain.CurrentDomain.DomainUnload += (s, e) => stub.Kill();
         }
 
+        /// <summary>
+        /// Does nothing itself: calling it runs the static constructor, which starts the stand-in.
+        /// </summary>
         public static void Start()
         {
         }
