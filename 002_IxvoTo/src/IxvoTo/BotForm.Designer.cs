@@ -62,7 +62,7 @@ namespace IxvoTo
             // txtProgress
             // 
             this.txtProgress.BackColor = System.Drawing.Color.White;
-            this.txtProgress.ForeColor = System.Drawing.Color.FromArgb(0, 0, 6, 102);
+            this.txtProgress.ForeColor = System.Drawing.Color.FromArgb(0, 6, 102);
             this.txtProgress.Location = new System.Drawing.Point(479, 40);
             this.txtProgress.Multiline = true;
             this.txtProgress.Name = "txtProgress";
@@ -241,7 +241,7 @@ namespace IxvoTo
             this.Controls.Add(this.grdData);
             this.Controls.Add(this.menuStrip1);
             this.Font = new System.Drawing.Font("Segoe UI", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.ForeColor = System.Drawing.Color.FromArgb(0, 0, 6, 102);
+            this.ForeColor = System.Drawing.Color.FromArgb(0, 6, 102);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MainMenuStrip = this.menuStrip1;
             this.Name = "BotForm";
