@@ -214,7 +214,7 @@ namespace IxvoTo
                 {
                     return ReturnTypes.Success;
                 }
-                Thread.Sleep(50);
+                Sleep(1);
                 timeLimit -= 1;
                 if (timeLimit < 0)
                 {
@@ -897,7 +897,7 @@ namespace IxvoTo
                 // in the same string stays literal. Example: "store|city|store" with
                 // dataStore["city"] = "Paris" becomes "Paris". A key that was never stored throws
                 // KeyNotFoundException.
-                if (action.value.Contains(keyword))
+                if (action.value != null && action.value.Contains(keyword))
                 {
                     var startindex = action.value.IndexOf(keyword);
                     // The end marker is searched from the start of the string, so a "|store" that
@@ -910,7 +910,7 @@ namespace IxvoTo
                     action.value = action.value.Replace("store|" + data + "|store", dataStore[data]);
                 }
 
-                if (action.xpath.Value.Contains(keyword))
+                if (action.xpath != null && action.xpath.Value.Contains(keyword))
                 {
                     var startindex = action.xpath.Value.IndexOf(keyword);
                     var endindex = action.xpath.Value.IndexOf("|store");
@@ -919,7 +919,7 @@ namespace IxvoTo
                     action.xpath.Value = action.xpath.Value.Replace("store|" + data + "|store", dataStore[data]);
                 }
 
-                if (action.name.Contains(keyword))
+                if (action.name != null && action.name.Contains(keyword))
                 {
                     var startindex = action.name.IndexOf(keyword);
                     var endindex = action.name.IndexOf("|store");
