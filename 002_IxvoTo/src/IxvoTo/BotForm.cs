@@ -141,7 +141,7 @@ namespace IxvoTo
         {
             if (InvokeRequired)
             {
-                return(bool?)Invoke(new Func<bool?>(() => GetBoolInput(input)));
+                return(bool?)Invoke(new Func<bool?>(() => GetBoolInput_OLD(input)));
             }
 
             string message = input.Label;
@@ -313,13 +313,13 @@ namespace IxvoTo
                 sw.WriteLine(csv);
                 sw.Close();
                 SetProgress("Scraped data saved to file " + outpath);
+                MessageBox.Show("Crawler complete, Scraped data saved to file " + outpath);
             }
             catch (Exception ex)
             {
                 SetProgress("Failed to export data to file " + outpath + " ERROR: " + ex.Message);
+                MessageBox.Show("Crawler complete, but the data could not be saved to file " + outpath + ", now you can click on the \"Export to Excel\" button to save data in csv format.");
             }
-            // Shown even when the write failed; the progress log holds the real outcome.
-            MessageBox.Show("Crawler complete, Scraped data saved to file " + outpath);
 
         }
         private void btnExport_Click(object sender, EventArgs e)
@@ -390,8 +390,8 @@ namespace IxvoTo
             btnExport.Enabled = true;
             btnExport.Visible = true;
             picProgress.Visible = false;
-            // keepRunning is false only after the Stop button, which tells a user stop apart from
-            // a normal finish.
+            // keepRunning is false only after the Stop button or a failed run, which tells these
+            // apart from a normal finish.
             if (keepRunning == false)
             {
                 SetProgress("Crawler stopped...");
@@ -442,12 +442,14 @@ namespace IxvoTo
                 AutoRun al = new AutoRun();
                 al.Run(this);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                // The run ended early: StopBot reports it as stopped and nothing is auto-exported.
+                keepRunning = false;
+                autoExport = false;
                 this.Invoke(new MethodInvoker(() =>
                         {
-                            MessageBox.Show("ERROR! Please contact evretia support to fix this.");
+                            MessageBox.Show("ERROR! Please contact evretia support to fix this." + Environment.NewLine + ex.Message);
                         }));
             }
         }
