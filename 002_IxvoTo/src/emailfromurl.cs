@@ -93,7 +93,7 @@ class emailfromurl
 
     public List<string> ExtractEmail4rmOwnerWebsite(string url, int limit)
     {
-        if (!url.StartsWith("http"))
+        if (!url.StartsWith("http://") && !url.StartsWith("https://"))
         {
             url = "http://" + url;
         }
@@ -112,9 +112,8 @@ class emailfromurl
         }
         urllimit = limit;
         List<string> results = new List<string>();
-        // Hosts with a path, port or a single-letter first label fail here and yield an empty list
-        // without any fetch.
-        if (!System.Text.RegularExpressions.Regex.IsMatch(domain, @"^[a-zA-Z0-9][a-zA-Z0-9-]{1,61}[a-zA-Z0-9](?:\.[a-zA-Z]{2,})+$"))
+        // Hosts with a path or port fail here and yield an empty list without any fetch.
+        if (!System.Text.RegularExpressions.Regex.IsMatch(domain, @"^[a-zA-Z0-9](?:[a-zA-Z0-9-]{0,61}[a-zA-Z0-9])?(?:\.[a-zA-Z0-9](?:[a-zA-Z0-9-]{0,61}[a-zA-Z0-9])?)*\.[a-zA-Z]{2,}$"))
         {
             return results;
         }
@@ -136,6 +135,10 @@ class emailfromurl
                 // Entity-encoded addresses in page text only match after decoding.
                 html = HttpUtility.HtmlDecode(html);
                 results = emailsfromHtm(html);
+                if (results.Count > 0)
+                {
+                    return results;
+                }
             }
             HtmlAgilityPack.HtmlDocument htm = new HtmlAgilityPack.HtmlDocument();
             htm.LoadHtml(html);
