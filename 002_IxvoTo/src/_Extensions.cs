@@ -61,9 +61,7 @@ public static class _Extensions
         int index = input.IndexOf(str);
         if (index > -1)
         {
-            // Skips just one character past the match, so a longer str leaves its tail, e.g.
-            // "ab:cd" with "b:" gives ":cd".
-            input = input.Substring(index + 1).Trim();
+            input = input.Substring(index + str.Length).Trim();
             return input;
         }
         else

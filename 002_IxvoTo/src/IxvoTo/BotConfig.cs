@@ -32,9 +32,7 @@ namespace IxvoTo
                         continue;
                     }
                     var prefix = item.Split(':')[0].Trim();
-                    // Only the text between the first and second colon is kept, so a value holding
-                    // a further colon loses everything after it.
-                    var value = item.Split(':')[1].Trim();
+                    var value = item.Split(new[] { ':' }, 2)[1].Trim();
                     // Prefixes match without regard to case, so "a:" and "A:" are both crawler
                     // entries.
                     if (prefix.ToLower() == "a")
