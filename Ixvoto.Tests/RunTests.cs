@@ -2,6 +2,7 @@ using BotCore;
 using IxvoTo;
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -28,6 +29,7 @@ namespace Ixvoto.Tests
         public void ListingIsScrapedIntoTheGrid()
         {
             pages["/start.html"] = Page("<h1>Start</h1>");
+            pages["/go.html"] = Page("<script>setTimeout(function () { location.href = '/list.html'; }, 1500);</script>");
             pages["/list.html"] = Page(
                 "<div class='item'><h2>Widget</h2><a href='/detail/1'>more</a><ul><li>red</li><li>blue</li></ul><p><b>Bold</b> text</p>"
                 + "<span class='sale'>sale</span><span class='price'>$12.50</span><i>wdg</i></div>"
@@ -39,9 +41,11 @@ namespace Ixvoto.Tests
             price.xpath.RegexReplace = "[^0-9.]";
             var code = Scrape("item.code", "//i");
             code.xpath.Js = "return '[data]'.toUpperCase();";
+            var arrive = new Action(ActionType.WaitForURL, null, null, false, new Xpath("list\\.html", XpathType.XPath, null, 5));
+            arrive.AddSubAction(ActionType.Progress, null, "On the list page");
             var bot = NewBot("/start.html",
-                Act(ActionType.Navigate, null, "/list.html"),
-                new Action(ActionType.WaitForURL, null, null, false, new Xpath("list\\.html", XpathType.XPath, null, 100)),
+                Act(ActionType.Navigate, null, "/go.html"),
+                arrive,
                 new Action(ActionType.WaitForElement, null, null, false, new Xpath("//div[@class='item']", XpathType.XPath, null, 5)),
                 Records(ActionType.ScrapeList, "//div[@class='item']", Scrape("item.name", "//h2"), link, Scrape("item.tags", "//li", XpathType.XPathList),
                     Scrape("item.body", "//p", XpathType.XPathHtml), Scrape("item.sale", "//span[@class='sale']", XpathType.XpathExists),
@@ -56,6 +60,7 @@ namespace Ixvoto.Tests
                 var progress = ui.On(() => ui.Progress);
                 Assert.Contains("Record # 2 --------------" + Environment.NewLine + "name:Gadget" + Environment.NewLine, progress);
                 Assert.Contains("Crawler complete...", progress);
+                Assert.Contains("On the list page", progress);
                 Assert.True(ui.HasMessage("Keep Chrome open while the bot runs."));
             }
         }
@@ -98,7 +103,7 @@ namespace Ixvoto.Tests
                 Act(ActionType.NewRecord), Scrape("form.echo", "//p[@id='echo']", XpathType.XPath, true),
                 Act(ActionType.SwitchTab, null, "second"), Act(ActionType.Navigate, null, "/p2.html"), Scrape("form.tab", "//h1", XpathType.XPath, true),
                 Act(ActionType.SwitchTab), Scrape("form.main", "//span[@id='city']", XpathType.XPath, true),
-                Act(ActionType.Progress, null, "Halfway there"), Act(ActionType.ExportRecord),
+                Act(ActionType.Progress, null, "Halfway there"), new Action(ActionType.Progress, null, "City: store|city|store", false, null, null, true), Act(ActionType.ExportRecord),
                 Act(ActionType.CloseChrome), Act(ActionType.OpenChrome), Act(ActionType.Navigate, null, pages.Root + "/p3.html"),
                 Act(ActionType.NewRecord), Scrape("form.echo", "//h1", XpathType.XPath, true), Act(ActionType.ExportRecord));
 
@@ -106,6 +111,7 @@ namespace Ixvoto.Tests
             {
                 Assert.Equal(new[] { "echo|tab|main", "Paris!|Page 2|Paris", "Page 3||" }, ui.Grid());
                 Assert.Contains("Halfway there", ui.On(() => ui.Progress));
+                Assert.Contains("City: Paris", ui.On(() => ui.Progress));
             }
         }
 
@@ -193,13 +199,53 @@ namespace Ixvoto.Tests
         }
 
         [Fact]
+        public void AutoExportThatCannotWriteSaysSo()
+        {
+            Numbered(1);
+            var txt = Path.Combine(Path.GetTempPath(), "ixvoto-tests", Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(txt, pages.Root + "/p1.html\n");
+            var bot = NewBot("/p1.html", Act(ActionType.FileList, null, "Choose the list", null, false,
+                new Action(ActionType.Navigate, null, null, false, new Xpath("file[0]", XpathType.Store)), Act(ActionType.NewRecord),
+                Scrape("row.title", "//h1", XpathType.XPath, true), Act(ActionType.ExportRecord)));
+            Sandbox.Make(Service.Publish(bot) + "User:tester" + Environment.NewLine);
+
+            using (var ui = new Ui(f =>
+            {
+                if (!(f is InputFile))
+                    return false;
+                Ui.Type(f, "txtPath", txt);
+                Ui.Press(f, "btnOK");
+                return true;
+            }))
+            {
+                ui.WaitFor(() => ui.StartEnabled);
+                // The export folder is made read-only, as a full or locked disk would be.
+                Process.Start("chmod", "a-w \"" + BotConfig.folderPath + "\"").WaitForExit();
+                try
+                {
+                    ui.Run();
+                }
+                finally
+                {
+                    Process.Start("chmod", "u+w \"" + BotConfig.folderPath + "\"").WaitForExit();
+                }
+                Assert.Equal(new[] { "title", "Page 1" }, ui.Grid());
+                Assert.True(ui.HasMessage("the data could not be saved"));
+                Assert.False(ui.HasMessage("Scraped data saved"));
+            }
+        }
+
+        [Fact]
         public void EmailsAreFoundOnTheListingsWebsites()
         {
             pages["/shops.html"] = Page("<div class='shop'><h3>Acme</h3><a href='http://acme-plumbing.test'>site</a></div>"
-                + "<div class='shop'><h3>Drain</h3><a href='http://drain-masters.test'>site</a></div><div class='shop'><h3>Nosite</h3></div>");
+                + "<div class='shop'><h3>Drain</h3><a href='http://drain-masters.test'>site</a></div><div class='shop'><h3>Nosite</h3></div>"
+                + "<div class='shop'><h3>Deli</h3><a href='http://www.deli-shop.test'>site</a></div>");
             pages["acme-plumbing.test/"] = Page("<a href='mailto:info@acme-plumbing.test'>Write to us</a>");
             pages["drain-masters.test/"] = Page("<a href='/about'>About us</a> <a href='/contact'>Contact us</a>");
             pages["drain-masters.test/contact"] = Page("<p>Mail sales@drain-masters.test for a quote.</p>");
+            pages["www.deli-shop.test/"] = Page("<p>Mail orders&#64;deli-shop.test</p> <a href='/contact'>Contact us</a>");
+            pages["www.deli-shop.test/contact"] = Page("<p>Call us.</p>");
             var email = Act(ActionType.Scrape, "shop.email", null, null);
             email.xpath = new Xpath("findemail[shop.website]", XpathType.Special);
             var bot = NewBot("/shops.html", Records(ActionType.ScrapeList, "//div[@class='shop']", Scrape("shop.name", "//h3"), Scrape("shop.website", "//a/@href@"), email));
@@ -210,7 +256,8 @@ namespace Ixvoto.Tests
                 using (var ui = Ui.RunBot(bot))
                 {
                     Assert.Equal(new[] { "name|website|email", "Acme|http://acme-plumbing.test|info@acme-plumbing.test",
-                        "Drain|http://drain-masters.test|sales@drain-masters.test", "Nosite||" }, ui.Grid());
+                        "Drain|http://drain-masters.test|sales@drain-masters.test", "Nosite||",
+                        "Deli|http://www.deli-shop.test|orders@deli-shop.test" }, ui.Grid());
                 }
             }
             finally
