@@ -84,8 +84,7 @@ namespace BotCore
         {
             // FirstOrDefault returns null for an unknown key, so reading Value throws
             // NullReferenceException; check ContainsKey first.
-            string result = Data.Where(d => d.Key == key).FirstOrDefault().Value;
-            return result;
+            return Data.Where(d => d.Key == key).FirstOrDefault().Value;
         }
 
         /// <summary>

@@ -264,8 +264,7 @@ class emailfromurl
 
     string GetURLKey(string url)
     {
-        var key = url.ToLower().Replace("http://", "").Replace("https://", "").Replace("/", "").Replace("#", "");
-        return key;
+        return url.ToLower().Replace("http://", "").Replace("https://", "").Replace("/", "").Replace("#", "");
     }
 
 
@@ -315,7 +314,7 @@ class emailfromurl
         // Each later regex runs only if earlier ones found nothing; time limits stop slow matches
         // on large pages.
         string regex = @"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*";
-        bool result = ExecuteWithTimeLimit(TimeSpan.FromMilliseconds(3000), () =>
+        ExecuteWithTimeLimit(TimeSpan.FromMilliseconds(3000), () =>
         {
             // On timeout the task keeps running and may still add to the list after it is
             // returned.
@@ -324,7 +323,7 @@ class emailfromurl
         if (emails.Count < 1)
         {
             regex = @"[\w\-][\w\-\.]+@[\w\-][\w\-\.]+[a-zA-Z]{1,4}";
-            result = ExecuteWithTimeLimit(TimeSpan.FromMilliseconds(2000), () =>
+            ExecuteWithTimeLimit(TimeSpan.FromMilliseconds(2000), () =>
             {
                 GetMatches(regex, htm, ref emails);
             });
@@ -333,7 +332,7 @@ class emailfromurl
         {
             // Anchored to the whole input, so it matches only when the text is a lone address.
             regex = @"^([0-9a-zA-Z]([-.\w]*[0-9a-zA-Z])*@([0-9a-zA-Z][-\w]*[0-9a-zA-Z]\.)+[a-zA-Z]{2,9})$";
-            result = ExecuteWithTimeLimit(TimeSpan.FromMilliseconds(2000), () =>
+            ExecuteWithTimeLimit(TimeSpan.FromMilliseconds(2000), () =>
             {
                 GetMatches(regex, htm, ref emails);
             });
@@ -371,7 +370,6 @@ class emailfromurl
     {
         Regex rx = new Regex(regex, RegexOptions.IgnoreCase);
         var matches = rx.Matches(htm);
-        StringBuilder sb = new StringBuilder();
         foreach (System.Text.RegularExpressions.Match match in matches)
         {
             if (!emails.Contains(match.Value))

@@ -96,27 +96,19 @@ namespace IxvoTo
             {
                 if (bot.inputs[i].Type == InputType.CheckBox)
                 {
-                    var input = bot.inputs[i];
-                    var data = form.GetBoolInput(bot.inputs[i]);
-                    bot.inputs[i].Value = data;
+                    bot.inputs[i].Value = form.GetBoolInput(bot.inputs[i]);
                 }
                 if (bot.inputs[i].Type == InputType.Text)
                 {
-                    var input = bot.inputs[i];
-                    var data = form.GetStringInput(bot.inputs[i]);
-                    bot.inputs[i].Value = data;
+                    bot.inputs[i].Value = form.GetStringInput(bot.inputs[i]);
                 }
                 if (bot.inputs[i].Type == InputType.Number)
                 {
-                    var input = bot.inputs[i];
-                    var data = form.GetIntegerInput(bot.inputs[i]);
-                    bot.inputs[i].Value = data;
+                    bot.inputs[i].Value = form.GetIntegerInput(bot.inputs[i]);
                 }
                 if (bot.inputs[i].Type == InputType.TextArea)
                 {
-                    var input = bot.inputs[i];
-                    var data = form.GetTextAreaInput(bot.inputs[i]);
-                    bot.inputs[i].Value = data;
+                    bot.inputs[i].Value = form.GetTextAreaInput(bot.inputs[i]);
                 }
                 // The input named "main" supplies the URL list for FixedUrlList. Its Value must be
                 // set, or ToString throws.
@@ -345,9 +337,7 @@ namespace IxvoTo
                         /// error catch for crawler
                         try
                         {
-                            Action j = new Action();
-                            j = actions[i];
-                            ProcessAction(j);
+                            ProcessAction(actions[i]);
 
                             if (form.keepRunning == false)
                                 return ReturnTypes.Success;
@@ -364,8 +354,6 @@ namespace IxvoTo
         {
             form.autoExport = true;
             List<Action> actions = action.subactions;
-            UserInput input = new UserInput();
-            input.Label = action.value;
 
             List<String> txt = new List<String>();
             using (StreamReader sr = new StreamReader(path))
@@ -392,9 +380,7 @@ namespace IxvoTo
                     /// error catch for crawler
                     try
                     {
-                        Action j = new Action();
-                        j = actions[i];
-                        ProcessAction(j);
+                        ProcessAction(actions[i]);
 
                         if (form.keepRunning == false)
                             return ReturnTypes.Success;
@@ -448,7 +434,6 @@ namespace IxvoTo
         private ReturnTypes ExecuteListScrape(Action action)
         {
             List<Action> actions = action.subactions;
-            string currentParent = action.xpath.Value;
 
             //Build html dom
             HtmlAgilityPack.HtmlDocument doc = new HtmlAgilityPack.HtmlDocument();
@@ -461,9 +446,7 @@ namespace IxvoTo
             // No match is a Fail, which can end the pass of an enclosing loop.
             if (currentList == null)
                 return ReturnTypes.Fail;
-            int limit = currentList.Count;
 
-            List<String> hrefs = new List<string>();
             var currentUrl = chrome.Url;
             for (int i = 0; i < currentList.Count; i++)
             {
@@ -609,11 +592,11 @@ namespace IxvoTo
                 // which only acts on elements that respond to Enter.
                 if (action.type == ActionType.MouseClickList)
                 {
-                    var l = MouseClick(newK);
+                    MouseClick(newK);
                 }
                 else
                 {
-                    var l = Click(newK);
+                    Click(newK);
                 }
 
                 //### Extract data
@@ -863,7 +846,7 @@ namespace IxvoTo
                 try
                 {
                     var element = chrome.FindElement(By.XPath(action.xpath.Value));
-                    var result = chrome.ExecuteScript(action.value, element);
+                    chrome.ExecuteScript(action.value, element);
                     return ReturnTypes.Success;
                 }
                 catch (Exception e)
@@ -1379,8 +1362,7 @@ namespace IxvoTo
         {
             try
             {
-                IJavaScriptExecutor js = (IJavaScriptExecutor)chrome;
-                js.ExecuteScript(action.value);
+                chrome.ExecuteScript(action.value);
             }
             catch (Exception ex)
             { }
@@ -1393,9 +1375,7 @@ namespace IxvoTo
         /// <returns></returns>
         private String ExecuteJsResult(String script)
         {
-            IJavaScriptExecutor js = (IJavaScriptExecutor)chrome;
-            String result = (String)js.ExecuteScript(script);
-            return result;
+            return (String)chrome.ExecuteScript(script);
         }
 
         /// <summary>

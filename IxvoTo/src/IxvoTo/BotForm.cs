@@ -81,7 +81,7 @@ namespace IxvoTo
 
             InputTextArea iFrm = new InputTextArea(input);
             iFrm.StartPosition = FormStartPosition.CenterParent;
-            var result = iFrm.ShowDialog(this);
+            iFrm.ShowDialog(this);
 
             // The value comes from the dialog's outPut field regardless of how it was closed, so
             // cancelling returns whatever the dialog left there.
@@ -97,7 +97,7 @@ namespace IxvoTo
             {
                 InputFile iFrm = new InputFile(input);
                 iFrm.StartPosition= FormStartPosition.CenterParent;
-                var result = iFrm.ShowDialog(this);
+                iFrm.ShowDialog(this);
 
                 return iFrm.outPut;
             }
@@ -119,7 +119,7 @@ namespace IxvoTo
 
 
             InputInteger iFrm = new InputInteger(input);
-            var result = iFrm.ShowDialog(this);
+            iFrm.ShowDialog(this);
 
             return iFrm.outPut;
         }
@@ -132,7 +132,7 @@ namespace IxvoTo
 
             stringInputFrm iFrm = new stringInputFrm(input);
             iFrm.StartPosition = FormStartPosition.CenterParent;
-            var result = iFrm.ShowDialog(this);
+            iFrm.ShowDialog(this);
 
             return iFrm.outPut;
         }
@@ -177,7 +177,7 @@ namespace IxvoTo
             iFrm.StartPosition = FormStartPosition.Manual;
             iFrm.Location = this.Location;
 
-            var result = iFrm.ShowDialog(this);
+            iFrm.ShowDialog(this);
 
             // Null is a possible answer here, so callers must treat the result as three-state
             // rather than a plain yes or no.
@@ -195,7 +195,7 @@ namespace IxvoTo
             string message = msg.description;
             string title = msg.title;
             MessageBoxButtons buttons = MessageBoxButtons.OK;
-            DialogResult result = MessageBox.Show(message, title, buttons);
+            MessageBox.Show(message, title, buttons);
             // Always returns true once the message box is dismissed; the return value carries no
             // user choice.
             return true;
@@ -279,7 +279,7 @@ namespace IxvoTo
             // trailing field.
             for (int i = 0; i < grdData.Columns.Count; ++i)
             {
-                columnHeadings += ((DataGridViewColumn)grdData.Columns[i]).HeaderText.ToCSVColumn() + ",";
+                columnHeadings += grdData.Columns[i].HeaderText.ToCSVColumn() + ",";
             }
             csv += columnHeadings + Environment.NewLine;
 
@@ -329,7 +329,7 @@ namespace IxvoTo
 
             for (int i = 0; i < grdData.Columns.Count; ++i)
             {
-                columnHeadings += ((DataGridViewColumn)grdData.Columns[i]).HeaderText.ToCSVColumn() + ",";
+                columnHeadings += grdData.Columns[i].HeaderText.ToCSVColumn() + ",";
             }
             csv += columnHeadings + Environment.NewLine;
 
@@ -481,7 +481,6 @@ namespace IxvoTo
             }
             OpenQA.Selenium.Chrome.ChromeDriverService chromeService = OpenQA.Selenium.Chrome.ChromeDriverService.CreateDefaultService();
             chromeService.HideCommandPromptWindow = true;
-            DesiredCapabilities dcap = DesiredCapabilities.Chrome();
 
             ChromeOptions options = new ChromeOptions();
             options.AddArgument("--disable-infobars");
@@ -520,7 +519,6 @@ namespace IxvoTo
                         Thread.Sleep(new TimeSpan(0, 0, 5));
                         continue;
                     }
-                    bool showButton = true;
                     currentUrl = chrome.Url;
                     // theBot and chrome must already be set; until then this throws and the empty
                     // catch retries on the next loop.
@@ -588,7 +586,6 @@ namespace IxvoTo
         /// </summary>
         private void bgbotLoader_DoWork(object sender, DoWorkEventArgs e)
         {
-            bool showButton = true;
             //now load the bot from key
             var key = BotConfig.Key;
             if (string.IsNullOrEmpty(key))
