@@ -1531,7 +1531,7 @@ namespace IxvoTo
             {
                 // Any error leaves the data empty. The extractor result "Too Big" is also turned
                 // into empty, so that text never reaches a record.
-                data = pgExtractor.SetData(url, 3);
+                data = pgExtractor.SetData(url, EmailSettings.URLLimit);
                 // Only a single trailing comma is trimmed from the comma-separated list.
                 if (data.EndsWith(","))
                     data = data.Substring(0, data.Length - 1);
