@@ -602,16 +602,16 @@ namespace IxvoTo
                 return;
             }
 
-            var err = "";
-            // On success the bot JSON comes back through the err string; on failure the method
-            // returns and Start stays disabled.
-            bool res = Evretia.GetApp(this, key, ref err);
+            var response = "";
+            // On success the bot JSON comes back through the response string; on failure the
+            // method returns and Start stays disabled.
+            bool res = Evretia.GetApp(this, key, ref response);
             if (!res)
             {
                 return;
             }
 
-            theBot = JsonConvert.DeserializeObject<Bot>(err);
+            theBot = JsonConvert.DeserializeObject<Bot>(response);
             // Must run before OpenChrome, which reads theBot for the user agent.
             UpdateTexts();
             OpenChrome();

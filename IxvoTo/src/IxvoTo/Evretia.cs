@@ -17,10 +17,10 @@ namespace IxvoTo
 
         /// <summary>
         /// Asks for the bot definition of the agent whose id is the key's part before '|'. On
-        /// success err holds the definition's JSON; on failure it holds the reason, which is also
-        /// shown in the form's progress box.
+        /// success response holds the definition's JSON; on failure it holds the reason, which is
+        /// also shown in the form's progress box.
         /// </summary>
-        public static bool GetApp(BotForm form, string key, ref string err)
+        public static bool GetApp(BotForm form, string key, ref string response)
         {
             var id = key.Split('|')[0].Trim();
             try
@@ -30,23 +30,23 @@ namespace IxvoTo
                     client.Encoding = Encoding.UTF8;
                     client.QueryString["id"] = id;
                     client.QueryString["user"] = BotConfig.User;
-                    err = client.DownloadString(ServiceUrl + "app");
+                    response = client.DownloadString(ServiceUrl + "app");
                     return true;
                 }
             }
             catch (WebException ex)
             {
-                err = ex.Message;
+                response = ex.Message;
                 // The service answers a refusal with its reason as the body.
                 if (ex.Response != null)
                 {
                     using (var reader = new StreamReader(ex.Response.GetResponseStream()))
                     {
-                        err = reader.ReadToEnd();
+                        response = reader.ReadToEnd();
                     }
                 }
             }
-            form.SetProgress("Failed to load the agent " + id + ": " + err);
+            form.SetProgress("Failed to load the agent " + id + ": " + response);
             return false;
         }
 
